@@ -1,0 +1,28 @@
+// Stand-in for SharePoint: the web part manager of a page, and one of SharePoint's own part types.
+using System;
+using System.Collections.Generic;
+using System.Web.UI.WebControls.WebParts;
+using System.Xml.Linq;
+
+namespace Microsoft.SharePoint.WebPartPages
+{
+    public class SPLimitedWebPartManager
+    {
+        // Makes each part of the page from its assembly-qualified type name in the site file.
+        internal SPLimitedWebPartManager(XElement file)
+        {
+            foreach (XElement element in file.Elements("WebPart"))
+            {
+                WebPart part = (WebPart)Activator.CreateInstance(Type.GetType((string)element.Attribute("Type"), true));
+                part.Title = (string)element.Attribute("Title");
+                WebParts.Add(part);
+            }
+        }
+
+        public SPLimitedWebPartCollection WebParts { get; } = new SPLimitedWebPartCollection();
+    }
+
+    public class SPLimitedWebPartCollection : List<WebPart> { }
+
+    public class ListViewWebPart : WebPart { }
+}
