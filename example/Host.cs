@@ -42,8 +42,9 @@ namespace Host
                 if (path.StartsWith("_layouts/"))
                 {
                     string file = Path.Combine(directory, path);
-                    body = File.Exists(file) ? File.ReadAllBytes(file) : new byte[0];
-                    context.Response.StatusCode = File.Exists(file) ? 200 : 404;
+                    bool found = File.Exists(file);
+                    body = found ? File.ReadAllBytes(file) : new byte[0];
+                    context.Response.StatusCode = found ? 200 : 404;
                     context.Response.ContentType = MimeMapping.GetMimeMapping(file);
                 }
                 else
