@@ -17,31 +17,34 @@ namespace Host
             get { return Controls.OfType<WebPart>().First(); }
         }
 
-        private PropertyInfo[] Settings
+        private static PropertyInfo[] Settings(WebPart part)
         {
-            get { return Part.GetType().GetProperties().Where(p => p.GetCustomAttribute<WebBrowsableAttribute>()?.Browsable == true).ToArray(); }
+            return part.GetType().GetProperties().Where(p => p.GetCustomAttribute<WebBrowsableAttribute>()?.Browsable == true).ToArray();
         }
 
         // The settings are set before the part builds its child controls.
         protected override void OnLoad(EventArgs e)
         {
+            WebPart part = Part;
             if (Page.Request.QueryString.Count > 0)
-                foreach (PropertyInfo setting in Settings)
-                    setting.SetValue(Part, Page.Request.QueryString[setting.Name] != null);
+                foreach (PropertyInfo setting in Settings(part))
+                    setting.SetValue(part, Page.Request.QueryString[setting.Name] != null);
             base.OnLoad(e);
         }
 
         protected override void Render(HtmlTextWriter writer)
         {
-            writer.Write("<form method=\"get\"><fieldset><legend>" + HttpUtility.HtmlEncode(Settings[0].GetCustomAttribute<CategoryAttribute>().Category) + "</legend>");
-            foreach (PropertyInfo setting in Settings)
+            WebPart part = Part;
+            PropertyInfo[] settings = Settings(part);
+            writer.Write("<form method=\"get\"><fieldset><legend>" + HttpUtility.HtmlEncode(settings[0].GetCustomAttribute<CategoryAttribute>().Category) + "</legend>");
+            foreach (PropertyInfo setting in settings)
             {
                 writer.Write(string.Format("<label title=\"{0}\"><input type=\"checkbox\" name=\"{1}\"{2} /> {3}</label><br />",
                     HttpUtility.HtmlAttributeEncode(setting.GetCustomAttribute<WebDescriptionAttribute>().Description), setting.Name,
-                    (bool)setting.GetValue(Part) ? " checked=\"checked\"" : "", HttpUtility.HtmlEncode(setting.GetCustomAttribute<WebDisplayNameAttribute>().DisplayName)));
+                    (bool)setting.GetValue(part) ? " checked=\"checked\"" : "", HttpUtility.HtmlEncode(setting.GetCustomAttribute<WebDisplayNameAttribute>().DisplayName)));
             }
             writer.Write("<input type=\"submit\" name=\"apply\" value=\"Apply\" /></fieldset></form>");
-            foreach (Control control in Part.Controls)
+            foreach (Control control in part.Controls)
                 control.RenderControl(writer);
         }
     }

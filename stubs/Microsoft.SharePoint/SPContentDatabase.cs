@@ -30,8 +30,9 @@ namespace Microsoft.SharePoint.Administration
                 folder.SubFolders.Add(ReadFolder(subFolder, web));
             foreach (XElement file in element.Elements("File"))
             {
-                folder.Files.Add(new SPFile { Url = (string)file.Attribute("Url") });
-                web.Files[web.Url + "/" + (string)file.Attribute("Url")] = file;
+                string url = (string)file.Attribute("Url");
+                folder.Files.Add(new SPFile { Url = url });
+                web.Files[web.Url + "/" + url] = file;
             }
             return folder;
         }
