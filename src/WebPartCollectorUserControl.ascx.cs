@@ -121,6 +121,8 @@ namespace WebPartCollector.WebPartCollector
                                         }
                                         strTmp += "<li>" + HttpUtility.HtmlEncode(webparts[k].DisplayTitle) + "--" + HttpUtility.HtmlEncode(webparts[k].GetType().ToString()) + "</li>";
                                     }
+                                    mgr.Web.Dispose();
+                                    mgr.Dispose();
                                     strTmp += "</ul></li>";
                                     // blnNoCount turns false only while no custom component has
                                     // been seen in this list; a later custom component sets it
@@ -174,6 +176,8 @@ namespace WebPartCollector.WebPartCollector
                                     }
                                     strTmp += "<li>" + HttpUtility.HtmlEncode(webparts[k].DisplayTitle) + "--" + HttpUtility.HtmlEncode(webparts[k].GetType().ToString()) + "</li>";
                                 }
+                                mgr.Web.Dispose();
+                                mgr.Dispose();
                                 strTmp += "</ul></li>";
                                 if (blnMicro)
                                     strAll += strTmp;
@@ -193,6 +197,8 @@ namespace WebPartCollector.WebPartCollector
                 Controls.Add(mylit); //the literal object is loading the literal user control 
                 
              });
+            web.Dispose();
+            spsite.Dispose();
         }
     }
 }

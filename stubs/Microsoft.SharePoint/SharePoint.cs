@@ -1,4 +1,5 @@
 // Stand-in for SharePoint, the host the web part runs in: only the members the web part calls.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI.WebControls.WebParts;
@@ -20,16 +21,19 @@ namespace Microsoft.SharePoint
         public SPWeb Web { get; private set; }
     }
 
-    public class SPSite
+    public class SPSite : IDisposable
     {
         private readonly SPWeb web = SPContentDatabase.OpenWeb();
 
         public SPSite(string url) { }
 
         public SPWeb OpenWeb() { return web; }
+
+        // The stand-in holds nothing that needs releasing.
+        public void Dispose() { }
     }
 
-    public class SPWeb
+    public class SPWeb : IDisposable
     {
         // Each file's element in the site file, by its absolute URL.
         internal readonly Dictionary<string, XElement> Files = new Dictionary<string, XElement>();
@@ -49,6 +53,8 @@ namespace Microsoft.SharePoint
         {
             return new SPLimitedWebPartManager(Files[url]);
         }
+
+        public void Dispose() { }
     }
 
     public class SPListCollection : List<SPList> { }

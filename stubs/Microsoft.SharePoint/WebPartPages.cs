@@ -6,7 +6,7 @@ using System.Xml.Linq;
 
 namespace Microsoft.SharePoint.WebPartPages
 {
-    public class SPLimitedWebPartManager
+    public class SPLimitedWebPartManager : IDisposable
     {
         // Makes each part of the page from its assembly-qualified type name in the site file.
         internal SPLimitedWebPartManager(XElement file)
@@ -20,6 +20,11 @@ namespace Microsoft.SharePoint.WebPartPages
         }
 
         public SPLimitedWebPartCollection WebParts { get; } = new SPLimitedWebPartCollection();
+
+        // The page's own web, which SharePoint opens for the manager.
+        public SPWeb Web { get; } = new SPWeb();
+
+        public void Dispose() { }
     }
 
     public class SPLimitedWebPartCollection : List<WebPart> { }
