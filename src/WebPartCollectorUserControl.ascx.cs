@@ -77,8 +77,8 @@ namespace WebPartCollector.WebPartCollector
                     if (rootFolder.SubFolders.Count > 0)
                     {
                         bool blnWebParts = false;
-                        // blnMicro, blnNoCount and strMicroCount are per list, not per page: a
-                        // page with no components keeps blnMicro from the page before it.
+                        // blnNoCount and strMicroCount are per list; blnMicro is set anew for
+                        // each page.
                         bool blnMicro = true;
                         bool blnNoCount = true;
                         string strMicroCount="None";
@@ -103,14 +103,12 @@ namespace WebPartCollector.WebPartCollector
                                     SPLimitedWebPartManager mgr = web.GetLimitedWebPartManager(webUrl + "/" + rootFolder.SubFolders[i].Files[j].ToString(), PersonalizationScope.Shared);
                                     SPLimitedWebPartCollection webparts = mgr.WebParts;
                                     string strTmp = "<li>" + HttpUtility.HtmlEncode(rootFolder.SubFolders[i].Files[j].ToString()) + "<ul>";
+                                    // With the option on, a page is kept when any of its
+                                    // components is custom, so one with none is left out.
+                                    blnMicro = blnMicrosoft == false;
                                     for (int k = 0; k < webparts.Count; k++)
                                     {
-                                        // blnMicro ends up reflecting the last component on the
-                                        // page, so a page whose final component is a platform one
-                                        // is dropped even if an earlier one was custom.
-                                        if (webparts[k].GetType().ToString().Contains("Microsoft.SharePoint") && blnMicrosoft == true)
-                                            blnMicro = false;
-                                        else
+                                        if (webparts[k].GetType().ToString().Contains("Microsoft.SharePoint") == false || blnMicrosoft == false)
                                         {
                                             blnMicro = true;
                                             // Once "Present", it stays so for the rest of this
@@ -164,11 +162,10 @@ namespace WebPartCollector.WebPartCollector
                                 SPLimitedWebPartManager mgr = web.GetLimitedWebPartManager(webUrl + "/" + rootFolder.Files[j].ToString(), PersonalizationScope.Shared);
                                 SPLimitedWebPartCollection webparts = mgr.WebParts;
                                 string strTmp = "<li>" + HttpUtility.HtmlEncode(rootFolder.Files[j].ToString()) + "<ul>";
+                                blnMicro = blnMicrosoft == false;
                                 for (int k = 0; k < webparts.Count; k++)
                                 {
-                                    if (webparts[k].GetType().ToString().Contains("Microsoft.SharePoint")&& blnMicrosoft==true)
-                                        blnMicro = false;
-                                    else
+                                    if (webparts[k].GetType().ToString().Contains("Microsoft.SharePoint") == false || blnMicrosoft == false)
                                     {
                                         blnMicro = true;
                                         strMicroCount = "Present";

@@ -29,7 +29,8 @@ namespace WebPartCollector.Tests
             string tree = Tree("");
             Assert.Matches(@"<li><strong>R&amp;D &lt;Docs&gt;</strong><ul>"
                 + @"<li>Docs/Forms/Upload\.aspx<ul><li>[^<]*--Microsoft\.SharePoint\.WebPartPages\.ListViewWebPart</li></ul></li>"
-                + @"<li>Docs/Pages/Custom\.aspx<ul><li>[^<]*--WebPartCollector\.WebPartCollector\.WebPartCollector</li></ul></li>"
+                + @"<li>Docs/Pages/Custom\.aspx<ul><li>[^<]*--WebPartCollector\.WebPartCollector\.WebPartCollector</li>"
+                + @"<li>[^<]*--Microsoft\.SharePoint\.WebPartPages\.ListViewWebPart</li></ul></li>"
                 + @"<li>Docs/Pages/AllItems\.aspx<ul></ul></li></ul></li>"
                 + @"<li><strong>Tasks</strong><ul><li>Lists/Tasks/Overview\.aspx<ul><li>[^<]*--Microsoft\.SharePoint\.WebPartPages\.ListViewWebPart</li></ul></li>"
                 + @"<li>Lists/Tasks/NewForm\.aspx<ul></ul></li></ul></li>", tree);
@@ -40,7 +41,7 @@ namespace WebPartCollector.Tests
         [InlineData("blnQuickLaunchs=on", "<strong>R&amp;D", "<strong>Tasks")]
         [InlineData("blnDocument=on&blnLists=on", "<strong>R&amp;D", "<strong>Tasks")]
         [InlineData("blnLists=on", "<strong>Tasks", "<strong>R&amp;D")]
-        [InlineData("blnMicrosofts=on", "Custom.aspx", "Upload.aspx|<strong>Tasks")]
+        [InlineData("blnMicrosofts=on", "Custom.aspx|Mixed.aspx", "Upload.aspx|<strong>Tasks|AllItems.aspx|Empty.aspx")]
         [InlineData("blnForm=on", "Custom.aspx|Overview.aspx", "Upload.aspx|AllItems.aspx|NewForm.aspx")]
         public void SettingsFilterTheTree(string query, string shown, string hidden)
         {
