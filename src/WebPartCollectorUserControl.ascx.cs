@@ -93,9 +93,7 @@ namespace WebPartCollector.WebPartCollector
                                 // counts as a page.
                                 if (rootFolder.SubFolders[i].Files[j].ToString().Contains(".aspx"))
                                 {
-                                    // Also a substring match, so a name such as "MyAllItems.aspx"
-                                    // is skipped as a form page too.
-                                    if ((rootFolder.SubFolders[i].Files[j].ToString().Contains("DispForm.aspx") || rootFolder.SubFolders[i].Files[j].ToString().Contains("NewForm.aspx")|| rootFolder.SubFolders[i].Files[j].ToString().Contains("EditForm.aspx")|| rootFolder.SubFolders[i].Files[j].ToString().Contains("AllItems.aspx"))&& blnForm==true)
+                                    if ((rootFolder.SubFolders[i].Files[j].ToString().Contains("/DispForm.aspx") || rootFolder.SubFolders[i].Files[j].ToString().Contains("/NewForm.aspx")|| rootFolder.SubFolders[i].Files[j].ToString().Contains("/EditForm.aspx")|| rootFolder.SubFolders[i].Files[j].ToString().Contains("/AllItems.aspx"))&& blnForm==true)
                                         continue;
                                     // Set as soon as one page passes the filters, even if that
                                     // page is later left out for having only platform components.
@@ -156,7 +154,7 @@ namespace WebPartCollector.WebPartCollector
                             // form-page test below checks Url.
                             if (rootFolder.Files[j].ToString().Contains(".aspx"))
                             {
-                                if ((rootFolder.Files[j].Url.Contains("DispForm.aspx") || rootFolder.Files[j].Url.Contains("NewForm.aspx")|| rootFolder.Files[j].Url.Contains("EditForm.aspx")|| rootFolder.Files[j].Url.Contains("AllItems.aspx"))&& blnForm==true)
+                                if ((rootFolder.Files[j].Url.Contains("/DispForm.aspx") || rootFolder.Files[j].Url.Contains("/NewForm.aspx")|| rootFolder.Files[j].Url.Contains("/EditForm.aspx")|| rootFolder.Files[j].Url.Contains("/AllItems.aspx"))&& blnForm==true)
                                         continue;
                                 blnWebParts = true;
                                 SPLimitedWebPartManager mgr = web.GetLimitedWebPartManager(webUrl + "/" + rootFolder.Files[j].ToString(), PersonalizationScope.Shared);
