@@ -6,8 +6,8 @@ using Xunit;
 
 namespace WebPartCollector.Tests
 {
-    /// <summary>Each job, through Default.aspx of the example host, on the site in tests/site.xml.</summary>
-    public class JobTests
+    /// <summary>The tree, its settings and its scripts, through Default.aspx of the example host, on the site in tests/site.xml.</summary>
+    public class WebPartCollectorTests
     {
         private static readonly string TestsFolder = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../.."));
 
